@@ -154,8 +154,9 @@ public class IPACallBack : MonoBehaviour {
     {
 
 
-        // Only stores the callback that onRestoreComplete runs when bl is true.
+        // Stores the callback that onRestoreComplete runs when bl is true, then asks the store.
         buysSuccssAction = funs;
+        mainIAP.restore();
     }
 
 
