@@ -34,15 +34,15 @@ public class MSDManager : Singleton<MSDManager>
     LOADING_STATE m_CurrentState = LOADING_STATE.COMMON_STATE;
 
 
-    private float eror_time = 0f;
+    private float errorTime = 0f;
 
     /// <summary>
-    /// eror_time of 0 makes the first Update start a load at once.
+    /// errorTime of 0 makes the first Update start a load at once.
     /// </summary>
     public void Init(AdsManager ads)
     {
         m_CurrentState = LOADING_STATE.START_LOADING;
-        eror_time = 0;
+        errorTime = 0;
         adsManager = ads;
         
     }
@@ -53,8 +53,8 @@ public class MSDManager : Singleton<MSDManager>
         {
             // Countdown before loading. The error path sets it to 1.0f, so a failed load is
             // retried about one second later.
-            eror_time -= Time.deltaTime;
-            if (eror_time <= 0f)
+            errorTime -= Time.deltaTime;
+            if (errorTime <= 0f)
             {
                 // The state leaves START_LOADING before the load call, so later frames do not
                 // start a second load.
@@ -77,10 +77,7 @@ public class MSDManager : Singleton<MSDManager>
     public void LoadExpressRewardAdV()
     {
         Debug.Log("<Unity Log>...Load ExpressReward Vertical");
-        string unitID = "";
-
-        unitID = "YOUR_REWARD_AD_UNIT_ID";
-        
+        string unitID = "YOUR_REWARD_AD_UNIT_ID";
         LoadRewardAd(unitID, true);
     }
 
@@ -147,13 +144,13 @@ public class MSDManager : Singleton<MSDManager>
         if (m_CurrentState == LOADING_STATE.LOADING_ERROR_STTAE)
         {
             //广告加载无材料，重制状态
-            eror_time = 1.0f;
+            errorTime = 1.0f;
             m_CurrentState = LOADING_STATE.START_LOADING;
         }
 
         if (m_CurrentState == LOADING_STATE.SHOW_CLOSE)
         {
-            // A reload starts without setting eror_time, so it begins once any remaining countdown
+            // A reload starts without setting errorTime, so it begins once any remaining countdown
             // is spent.
             SetCurrentState(MSDManager.LOADING_STATE.START_LOADING);
             // Example: verify then close gives 2 and pays. A close without verify gives 1 and pays
