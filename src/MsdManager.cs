@@ -184,11 +184,11 @@ public class MSDManager : Singleton<MSDManager>
     /// </summary>
     private sealed class RewardVideoAdListener : ABURewardVideoAdCallback
     {
-        private readonly MSDManager example;
+        private readonly MSDManager manager;
 
-        public RewardVideoAdListener(MSDManager example)
+        public RewardVideoAdListener(MSDManager manager)
         {
-            this.example = example;
+            this.manager = manager;
         }
 
         public void OnError(int code, string message)
@@ -196,7 +196,7 @@ public class MSDManager : Singleton<MSDManager>
             string msg = "OnRewardVideoAdLoadError-- code : " + code + "--message : " + message;
             Debug.LogError("<Unity Log>..." + msg);
             ToastManager.Instance.ShowToast(msg);
-            example.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
+            manager.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
         }
 
         public void OnRewardVideoAdLoad(object ad)
@@ -204,14 +204,14 @@ public class MSDManager : Singleton<MSDManager>
             ToastManager.Instance.ShowToast("OnRewardVideoAdLoad");
             Debug.Log("<Unity Log>...OnRewardVideoAdLoad");
             // DOWN_STATE does not enable showing. Only the cached callback sets the flag.
-            example.SetCurrentState(LOADING_STATE.DOWN_STATE);
+            manager.SetCurrentState(LOADING_STATE.DOWN_STATE);
         }
 
         public void OnRewardVideoAdCached()
         {
             Debug.Log("<Unity Log>...OnRewardVideoCached");
             ToastManager.Instance.ShowToast("OnRewardVideoCached");
-            example.SetCurrentState(LOADING_STATE.LOADING_OK_STATE);
+            manager.SetCurrentState(LOADING_STATE.LOADING_OK_STATE);
             // This is the only place the flag becomes true.
             rewardVideoAdLoadSuccess = true;
         }
@@ -222,11 +222,11 @@ public class MSDManager : Singleton<MSDManager>
     private static bool rewardVideoAdLoadSuccess = false;
     private sealed class RewardAdInteractionListener : ABURewardAdInteractionCallback
     {
-        private readonly MSDManager example;
+        private readonly MSDManager manager;
 
-        public RewardAdInteractionListener(MSDManager example)
+        public RewardAdInteractionListener(MSDManager manager)
         {
-            this.example = example;
+            this.manager = manager;
         }
 
         public void OnAdShow()
@@ -239,7 +239,7 @@ public class MSDManager : Singleton<MSDManager>
             string ritid = ABURewardVideoAd.GetAdNetworkRitId();
             ABUAdnType adType = ABURewardVideoAd.GetAdNetworkPlaformId();
             Debug.Log("<Unity Log>...Best RewardVideoAd adnType:" + adType + ", ecpm:" + ecpm + ",  ritID:" + ritid);
-            example.SetCurrentState(LOADING_STATE.SHOW_ING);
+            manager.SetCurrentState(LOADING_STATE.SHOW_ING);
         }
 
         public void OnViewRenderFail(int code, string message)
@@ -247,7 +247,7 @@ public class MSDManager : Singleton<MSDManager>
             string msg = "code : " + code + "--message = " + message;
             Debug.Log("<Unity Log>..." + msg);
             ToastManager.Instance.ShowToast(msg);
-            example.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
+            manager.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
         }
 
         public void OnRewardVerifyFail()
@@ -256,7 +256,7 @@ public class MSDManager : Singleton<MSDManager>
             Debug.Log("<Unity Log>...OnRewardVerifyFail");
             // Does not add a reward step, so this showing pays nothing unless the count still
             // reaches 2. A reload is scheduled.
-            example.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
+            manager.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
         }
 
         public void OnAdVideoBarClick()
@@ -271,9 +271,9 @@ public class MSDManager : Singleton<MSDManager>
             ToastManager.Instance.ShowToast("expressRewardAd close");
 
             // Closing counts as one of the two reward steps.
-            example.rewardAutoIndex = example.rewardAutoIndex + 1;
+            manager.rewardAutoIndex = manager.rewardAutoIndex + 1;
             rewardVideoAdLoadSuccess = false;
-            example.SetCurrentState(LOADING_STATE.SHOW_CLOSE);
+            manager.SetCurrentState(LOADING_STATE.SHOW_CLOSE);
         }
 
         public void OnVideoComplete()
@@ -282,7 +282,7 @@ public class MSDManager : Singleton<MSDManager>
             ToastManager.Instance.ShowToast("expressRewardAd complete");
             // Completion goes through the error state, which schedules a new load one second
             // later.
-            example.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
+            manager.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
         }
 
         public void OnVideoError(int errCode, string errMsg)
@@ -290,7 +290,7 @@ public class MSDManager : Singleton<MSDManager>
             string msg = " < Unity Log > ...play error code:" + errCode + ",errMsg:" + errMsg;
             Debug.LogError(msg);
             ToastManager.Instance.ShowToast(msg);
-            example.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
+            manager.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
         }
 
         public void OnRewardVerify(bool rewardVerify)
@@ -299,7 +299,7 @@ public class MSDManager : Singleton<MSDManager>
             Debug.Log("<Unity Log>..." + msg);
             ToastManager.Instance.ShowToast(msg);
             // Counts toward the reward whether rewardVerify is true or false.
-            example.rewardAutoIndex = example.rewardAutoIndex + 1;
+            manager.rewardAutoIndex = manager.rewardAutoIndex + 1;
         }
 
         public void OnSkippedVideo()
