@@ -14,7 +14,7 @@ public class IPACallBack : MonoBehaviour {
 
     public GameObject loadingNode;
 
-    public System.Action buysSuccssAction;
+    public System.Action buySuccessAction;
 
     public void Awake()
     {
@@ -63,11 +63,11 @@ public class IPACallBack : MonoBehaviour {
             loadingNode.SetActive(false);
         }
 
-        if (null != buysSuccssAction)
+        if (null != buySuccessAction)
         {
             // Not cleared after running, so a later success or restore runs the same callback
             // again unless purchase or restore replaces it.
-            buysSuccssAction();
+            buySuccessAction();
         }
     }
 
@@ -131,9 +131,9 @@ public class IPACallBack : MonoBehaviour {
         // A restore pays only when bl is true.
         if (bl)
         {
-            if (null != buysSuccssAction)
+            if (null != buySuccessAction)
             {
-                buysSuccssAction();
+                buySuccessAction();
             }
         }
     }
@@ -141,7 +141,7 @@ public class IPACallBack : MonoBehaviour {
     {
 
         // Reset for multiple buy
-        buysSuccssAction = funs;
+        buySuccessAction = funs;
         // loadingNode must be set here: unlike the result handlers, this line does not check it
         // for null.
         mainIAP.purchase(itemName);
@@ -155,7 +155,7 @@ public class IPACallBack : MonoBehaviour {
 
 
         // Stores the callback that onRestoreComplete runs when bl is true, then asks the store.
-        buysSuccssAction = funs;
+        buySuccessAction = funs;
         mainIAP.restore();
     }
 
