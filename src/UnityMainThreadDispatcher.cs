@@ -97,7 +97,11 @@ public class UnityMainThreadDispatcher : MonoBehaviour
 
     void OnDestroy()
     {
-        _instance = null;
+        // A later instance never became the singleton, so its destruction leaves the first.
+        if (_instance == this)
+        {
+            _instance = null;
+        }
     }
 
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
+using UnityEngine;
 using Xunit;
 
 public class DispatcherTests
@@ -24,6 +25,20 @@ public class DispatcherTests
         Scene.Frame(scene);
 
         Assert.Equal(new[] { "action " + mainThread, "routine " + mainThread }, ran);
+    }
+
+    [Fact]
+    public void DestroyingALaterDispatcherKeepsTheFirst()
+    {
+        Scene.Start();
+        UnityMainThreadDispatcher first = UnityMainThreadDispatcher.Instance();
+        GameObject later = new GameObject("Later");
+        later.AddComponent<UnityMainThreadDispatcher>();
+
+        // As Unity does when the later one's scene unloads.
+        later.SendMessage("OnDestroy");
+
+        Assert.Same(first, UnityMainThreadDispatcher.Instance());
     }
 
     private static IEnumerator Routine(List<string> ran)
