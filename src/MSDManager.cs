@@ -298,8 +298,11 @@ public class MSDManager : Singleton<MSDManager>
             string msg = "verify:" + rewardVerify;
             Debug.Log("<Unity Log>..." + msg);
             ToastManager.Instance.ShowToast(msg);
-            // Counts toward the reward whether rewardVerify is true or false.
-            manager.rewardAutoIndex = manager.rewardAutoIndex + 1;
+            // Only a passed verification counts toward the reward.
+            if (rewardVerify)
+            {
+                manager.rewardAutoIndex = manager.rewardAutoIndex + 1;
+            }
         }
 
         public void OnSkippedVideo()
