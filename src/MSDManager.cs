@@ -280,9 +280,8 @@ public class MSDManager : Singleton<MSDManager>
         {
             Debug.Log("<Unity Log>...expressRewardAd complete");
             ToastManager.Instance.ShowToast("expressRewardAd complete");
-            // Completion goes through the error state, which schedules a new load one second
-            // later.
-            manager.SetCurrentState(LOADING_STATE.LOADING_ERROR_STTAE);
+            // The ad stays on screen until OnAdClose, which starts the next load.
+            manager.SetCurrentState(LOADING_STATE.SHOW_ING);
         }
 
         public void OnVideoError(int errCode, string errMsg)
