@@ -153,7 +153,7 @@ public class MSDManager : Singleton<MSDManager>
             // A reload starts without setting errorTime, so it begins once any remaining countdown
             // is spent.
             SetCurrentState(MSDManager.LOADING_STATE.START_LOADING);
-            // Example: verify then close gives 2 and pays. A close without verify gives 1 and pays
+            // Example: a passed verify then close gives 2 and pays. A close alone gives 1 and pays
             // nothing.
             if (rewardAutoIndex >= 2)
             {
